@@ -1,0 +1,219 @@
+using System;
+using System.Management;
+
+
+namespace RackAssistant
+{
+    public class Computer
+    {
+        /// <summary>
+        /// With several processors, the value from the last one wins; an empty string means no
+        /// instances were returned.
+        /// </summary>
+        public static string GetCpuID()
+        {
+            try
+            {
+                string cpuInfo = "";
+                var mc = new ManagementClass("Win32_Processor");
+                var moc = mc.GetInstances();
+
+                foreach (var o in moc)
+                {
+                    var mo = (ManagementObject)o;
+                    // Throws when ProcessorId is null, and the catch then turns this into
+                    // "unknow".
+                    cpuInfo = mo.Properties["ProcessorId"].Value.ToString();
+                }
+
+                moc = null;
+                mc = null;
+                return cpuInfo;
+            }
+            catch
+            {
+                return "unknow";
+            }
+        }
+
+
+        /// <summary>
+        /// Takes the first adapter with IP enabled; an empty string means none was found.
+        /// </summary>
+        public static string GetMacAddress()
+        {
+            try
+            {
+                string mac = "";
+                var mc = new ManagementClass("Win32_NetworkAdapterConfiguration");
+                var moc = mc.GetInstances();
+
+                foreach (var o in moc)
+                {
+                    var mo = (ManagementObject)o;
+
+                    // The cast throws if IPEnabled is null, which ends the whole lookup with
+                    // "unknow".
+                    if ((bool)mo["IPEnabled"])
+                    {
+                        mac = mo["MacAddress"].ToString();
+                        break;
+                    }
+                }
+
+                moc = null;
+                mc = null;
+                return mac;
+            }
+            catch
+            {
+                return "unknow";
+            }
+        }
+
+
+        /// <summary>
+        /// Reads the baseboard serial, not a disk. It has no try/catch, so query failures and a
+        /// null serial propagate to the caller.
+        /// </summary>
+        public static string GetDiskID()
+        {
+            ManagementClass mc = new ManagementClass("WIN32_BaseBoard");
+            ManagementObjectCollection moc = mc.GetInstances();
+            string strID = "";
+
+            foreach (var o in moc)
+            {
+                var mo = (ManagementObject)o;
+                strID = mo["SerialNumber"].ToString();
+                break;
+            }
+
+            return strID;
+        }
+
+
+        /// <summary>
+        /// The model of the last drive listed is returned, and a null Model yields null rather than
+        /// "unknow".
+        /// </summary>
+        public static string GetRealDiskID()
+        {
+            try
+            {
+                string driver = "";
+                var mc = new ManagementClass("Win32_DiskDrive");
+                var moc = mc.GetInstances();
+
+                foreach (var o in moc)
+                {
+                    var mo = (ManagementObject)o;
+                    driver = (string)mo.Properties["Model"].Value;
+                }
+
+                moc = null;
+                mc = null;
+                return driver;
+            }
+            catch
+            {
+                return "unknow";
+            }
+        }
+
+
+        /// <summary>
+        /// 获取IP地址
+        /// </summary>
+        public static string GetIPAddress()
+        {
+            try
+            {
+                string ipAddress = "";
+                var mc = new ManagementClass("Win32_NetworkAdapterConfiguration");
+                var moc = mc.GetInstances();
+
+                foreach (var o in moc)
+                {
+                    var mo = (ManagementObject)o;
+
+                    if ((bool)mo["IPEnabled"])
+                    {
+                        // Only the first address of the adapter is used; a null or empty array
+                        // lands in the catch.
+                        var addresses = (Array)mo.Properties["IpAddress"].Value;
+                        ipAddress = addresses.GetValue(0).ToString();
+                        break;
+                    }
+                }
+
+                moc = null;
+                mc = null;
+                return ipAddress;
+            }
+            catch
+            {
+                return "unknow";
+            }
+        }
+
+
+        /// <summary>
+        /// 操作系统的登录用户名
+        /// </summary>
+        public static string GetUserName()
+        {
+            try
+            {
+                string st = "";
+                st = System.Environment.UserName;
+                return st;
+            }
+            catch
+            {
+                return "unknow";
+            }
+        }
+
+
+        public static string GetComputerName()
+        {
+            try
+            {
+                return System.Environment.MachineName;
+            }
+            catch
+            {
+                return "unknow";
+            }
+        }
+
+
+        /// <summary>
+        /// If several computer-system instances are listed, the last one wins.
+        /// </summary>
+        public static string GetSystemType()
+        {
+            try
+            {
+                string st = "";
+                var mc = new ManagementClass("Win32_ComputerSystem");
+                var moc = mc.GetInstances();
+
+                foreach (var o in moc)
+                {
+                    var mo = (ManagementObject)o;
+                    st = mo["SystemType"].ToString();
+                }
+
+                moc = null;
+                mc = null;
+                return st;
+            }
+            catch
+            {
+                return "unknow";
+            }
+        }
+    }
+}
