@@ -531,6 +531,7 @@ namespace ForumCommon
             // changes the URL.
             string url = $"{Const.homePage}mod-{type.ToString().Replace('_', '-')}.htm";
             string html = GetText(url, sb.ToString());
+            errMsg = _errMsg;
             return !string.IsNullOrEmpty(html);
         }
 
