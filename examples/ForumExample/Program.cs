@@ -3,6 +3,7 @@ using System.IO;
 using System.Linq;
 using System.Text;
 using ForumCommon;
+using RackAssistant;
 
 
 namespace ForumExample
@@ -58,6 +59,8 @@ namespace ForumExample
             Console.WriteLine($"blacklist after removing 3: {string.Join(", ", Blacklist.NameList)} (3 listed: {Blacklist.Exists(3)})");
             Config.SaveHistory = !Config.SaveHistory;
             Console.WriteLine($"save history: {Config.SaveHistory}");
+            Console.WriteLine($"computer: cpu {Computer.GetCpuID()}, mac {Computer.GetMacAddress()}, board {Computer.GetDiskID()}, disk {Computer.GetRealDiskID()}, "
+                + $"ip {Computer.GetIPAddress()}, user {Computer.GetUserName()}, name {Computer.GetComputerName()}, system {Computer.GetSystemType()}");
         }
 
 
