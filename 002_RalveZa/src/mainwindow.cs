@@ -6,6 +6,7 @@ using System.Media;
 using System.Text.RegularExpressions;
 using System.Windows.Forms;
 using ZDCloudAddInInterface;
+using ForumCommon;
 
 namespace RalveZa
 {
@@ -13,7 +14,7 @@ namespace RalveZa
   {
     private AddInClass _addinClass;
 
-    private readonly string _iniPath = System.Environment.GetFolderPath(System.Environment.SpecialFolder.Personal) + "\\my_zdsr\\zdcloud\\zdcloud.ini";
+    internal readonly string _iniPath = System.Environment.GetFolderPath(System.Environment.SpecialFolder.Personal) + "\\my_zdsr\\zdcloud\\zdcloud.ini";
     private string _args;
     private int _startType;
     private Categories[] _categories;

@@ -63,7 +63,9 @@ namespace StubServer
                 byte[] answer;
                 lock (_data)
                 {
-                    answer = Encoding.UTF8.GetBytes(Forum($"{seg[0]}-{seg[1]}", q, form).ToString());
+                    answer = seg[0] == "lecture"
+                        ? Lecture(seg[1], q, $"http://{ctx.Request.Url.Authority}/")
+                        : Encoding.UTF8.GetBytes(Forum($"{seg[0]}-{seg[1]}", q, form).ToString());
                 }
                 ctx.Response.ContentType = path.EndsWith(".wav") ? "audio/wav" : "application/json; charset=utf-8";
                 ctx.Response.ContentLength64 = answer.Length;
@@ -335,5 +337,54 @@ namespace StubServer
 
         private static string Md5(string text) =>
             string.Concat(MD5.Create().ComputeHash(Encoding.UTF8.GetBytes(text)).Select(b => b.ToString("x2")));
+
+        /// The lecture routes: categories, a category's lectures or a search by page (10 a page),
+        /// and each lecture's audio, silence of its length as a WAV file.
+        private byte[] Lecture(string action, Dictionary<string, string> q, string root)
+        {
+            IEnumerable<JObject> lectures = Items("lectures");
+            switch (action)
+            {
+                case "categories":
+                    return Encoding.UTF8.GetBytes(_data["categories"].ToString());
+                case "audio":
+                    return Wav((int)lectures.First(l => (int)l["id"] == Int(q, "id"))["seconds"]);
+                case "list":
+                    lectures = lectures.Where(l => (string)l["cid"] == q["cid"]);
+                    break;
+                default:
+                    lectures = lectures.Where(l => ((string)l["Name"]).Contains(q["keyword"]));
+                    break;
+            }
+            int page = Math.Max(1, Int(q, "page"));
+            List<JObject> list = lectures.ToList();
+            return Encoding.UTF8.GetBytes(new JObject
+            {
+                ["itemlist"] = new JArray(list.Skip((page - 1) * 10).Take(10).Select(l => new JObject { ["Name"] = l["Name"], ["url"] = $"{root}lecture-audio-id-{l["id"]}.wav" })),
+                ["nextpage"] = page * 10 < list.Count ? page + 1 : 0,
+                ["prevpage"] = page - 1
+            }.ToString());
+        }
+
+        /// 8 kHz 8-bit mono silence.
+        private static byte[] Wav(int seconds)
+        {
+            var wav = new MemoryStream();
+            var w = new BinaryWriter(wav);
+            w.Write(Encoding.ASCII.GetBytes("RIFF"));
+            w.Write(36 + seconds * 8000);
+            w.Write(Encoding.ASCII.GetBytes("WAVEfmt "));
+            w.Write(16);
+            w.Write((short)1);
+            w.Write((short)1);
+            w.Write(8000);
+            w.Write(8000);
+            w.Write((short)1);
+            w.Write((short)8);
+            w.Write(Encoding.ASCII.GetBytes("data"));
+            w.Write(seconds * 8000);
+            w.Write(Enumerable.Repeat((byte)128, seconds * 8000).ToArray());
+            return wav.ToArray();
+        }
     }
 }

@@ -47,7 +47,8 @@ namespace ForumCommon
                 lines.Add($"{key}={value}");
             }
 
-            Directory.CreateDirectory(Path.GetDirectoryName(Path.GetFullPath(path)));
+            // The path may be written with backslashes, which Mono's file calls take but its Path does not split at.
+            Directory.CreateDirectory(Path.GetDirectoryName(Path.GetFullPath(path.Replace('\\', Path.DirectorySeparatorChar))));
             File.WriteAllLines(path, lines);
         }
 
