@@ -70,18 +70,12 @@ namespace StubServer
                 ctx.Response.ContentType = path.EndsWith(".wav") ? "audio/wav" : "application/json; charset=utf-8";
                 ctx.Response.ContentLength64 = answer.Length;
                 ctx.Response.OutputStream.Write(answer, 0, answer.Length);
+                ctx.Response.Close();
             }
             catch (Exception ex)
             {
                 Console.Error.WriteLine(ex.Message);
-                ctx.Response.StatusCode = 500;
-            }
-            try
-            {
-                ctx.Response.Close();
-            }
-            catch
-            {
+                ctx.Response.Abort();
             }
         }
 
