@@ -21,6 +21,9 @@ namespace Tests
         static Env()
         {
             Directory.CreateDirectory(Dir);
+            // One process holds the server, the add-in's windows and Mono's sound player, which blocks a
+            // pool thread without a sound card; Mono's pool starts with a thread a core and grows slowly.
+            System.Threading.ThreadPool.SetMinThreads(16, 16);
             var probe = new TcpListener(IPAddress.Loopback, 0);
             probe.Start();
             int port = ((IPEndPoint)probe.LocalEndpoint).Port;

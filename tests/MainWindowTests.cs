@@ -118,11 +118,11 @@ namespace Tests
             {
                 run.Key(Keys.F7);
                 Assert.Equal("播放", run.Text("playButton"));
-                run.Key(Keys.F8);
-                run.Key(Keys.F8);
-                run.Key(Keys.F8);
-                run.Key(Keys.F7);
-                AddInRun.Until(() => run.Text("playButton") == "停止");
+                foreach (Keys key in new[] { Keys.F8, Keys.F8, Keys.F8, Keys.F7 })
+                {
+                    run.Key(key);
+                    AddInRun.Until(() => run.Text("playButton") == "停止");
+                }
                 Assert.Equal(1, run.On(() => run.List.SelectedIndices[0]));
                 Assert.EndsWith("-id-2.wav", (string)run["_currentUrl"]);
             }

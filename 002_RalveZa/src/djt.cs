@@ -86,6 +86,10 @@ namespace RalveZa
     /// </summary>
     public bool Play(string url, int flag)
     {
+      if (flag != _flag)
+      {
+        return true;
+      }
       SoundStream stream = SoundStream.Open(url);
       if (stream == null)
       {

@@ -41,7 +41,7 @@ namespace StubServer
                 while (true)
                 {
                     HttpListenerContext ctx = _listener.GetContext();
-                    ThreadPool.QueueUserWorkItem(_ => Handle(ctx));
+                    new System.Threading.Thread(() => Handle(ctx)) { IsBackground = true }.Start();
                 }
             }) { IsBackground = true }.Start();
         }

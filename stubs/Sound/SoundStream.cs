@@ -52,22 +52,26 @@ namespace Sound
     /// Opens a WAV stream; null when the URL can't be read or holds no WAV.
     public static SoundStream Open(string url)
     {
+      HttpWebRequest request = null;
       try
       {
-        using (WebResponse response = WebRequest.Create(url).GetResponse())
-        using (var reader = new BinaryReader(response.GetResponseStream()))
+        request = (HttpWebRequest)WebRequest.Create(url);
+        request.KeepAlive = false;
+        byte[] header = new BinaryReader(request.GetResponse().GetResponseStream()).ReadBytes(44);
+        if (header.Length < 44 || Encoding.ASCII.GetString(header, 0, 4) != "RIFF" || Encoding.ASCII.GetString(header, 8, 4) != "WAVE")
         {
-          byte[] header = reader.ReadBytes(44);
-          if (header.Length < 44 || Encoding.ASCII.GetString(header, 0, 4) != "RIFF" || Encoding.ASCII.GetString(header, 8, 4) != "WAVE")
-          {
-            return null;
-          }
-          return new SoundStream(BitConverter.ToInt32(header, 40) / (double)BitConverter.ToInt32(header, 28));
+          return null;
         }
+        return new SoundStream(BitConverter.ToInt32(header, 40) / (double)BitConverter.ToInt32(header, 28));
       }
       catch
       {
         return null;
+      }
+      finally
+      {
+        // Only the header is read: the rest of the stream is dropped with the connection.
+        request?.Abort();
       }
     }
 
