@@ -190,6 +190,37 @@ namespace Tests
         }
 
         [Fact]
+        public void HandsTheFolderTheBrowserLinkTheHelpAndTheChangeLogToTheDesktop()
+        {
+            // The desktop here: an xdg-open first on PATH that writes down what it was handed.
+            string bin = Path.Combine(Env.Dir, "desktop"), opened = Path.Combine(bin, "opened.txt");
+            Directory.CreateDirectory(bin);
+            File.WriteAllText(Path.Combine(bin, "xdg-open"), $"#!/bin/sh\necho \"$1\" >> '{opened}'\n");
+            System.Diagnostics.Process.Start("chmod", "+x " + Path.Combine(bin, "xdg-open")).WaitForExit();
+            Environment.SetEnvironmentVariable("PATH", bin + ":" + Environment.GetEnvironmentVariable("PATH"));
+            using (var run = new AddInRun())
+            {
+                run.Do(() => run.List.Items[2].Selected = true);
+                Action[] clicks =
+                {
+                    ((MenuItem)run["menuItem10"]).PerformClick, ((ToolStripMenuItem)run["useBrowserDownloadmenu"]).PerformClick,
+                    () => run.Key(Keys.F1), ((MenuItem)run["menuItem6"]).PerformClick,
+                };
+                foreach (Action click in clicks)
+                {
+                    int count = File.Exists(opened) ? File.ReadAllLines(opened).Length : 0;
+                    run.Do(click);
+                    AddInRun.Until(() => File.Exists(opened) && File.ReadAllLines(opened).Length > count);
+                }
+                string[] lines = File.ReadAllLines(opened);
+                Assert.Equal(AddInSettings.Downloads, lines[0]);
+                Assert.Equal(run.On(() => (SoundList)run["_soundList"]).itemlist[2].url, lines[1]);
+                Assert.Equal(Application.StartupPath + "/使用帮助", lines[2]);
+                Assert.Equal(Application.StartupPath + "/addins/ralveza/whatsnew.txt", lines[3]);
+            }
+        }
+
+        [Fact]
         public void AnInvalidDownloadFolderOpensTheFolderPicker()
         {
             AddInSettings.Write("not-a-rooted-folder");

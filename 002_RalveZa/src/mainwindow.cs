@@ -296,7 +296,7 @@ namespace RalveZa
         MessageBox.Show("获取下载地址失败！", "多多提醒您", MessageBoxButtons.OK, MessageBoxIcon.Warning);
         return;
       }
-      System.Diagnostics.Process.Start(url);
+      Desktop.Open(url);
     }
 
     private static bool IsWebUrl(string url)
@@ -640,7 +640,7 @@ namespace RalveZa
 
     private void menuItem10_Click(object sender, EventArgs e)
     {
-      System.Diagnostics.Process.Start(_downloadFolderPath);
+      Desktop.Open(_downloadFolderPath);
     }
 
     private void menuItem11_Click(object sender, EventArgs e)
@@ -663,7 +663,7 @@ namespace RalveZa
     {
       try
       {
-        System.Diagnostics.Process.Start($@"{Application.StartupPath}\addins\ralveza\whatsnew.txt");
+        Desktop.Open($@"{Application.StartupPath}\addins\ralveza\whatsnew.txt");
       }
       catch { }
     }
@@ -671,7 +671,7 @@ namespace RalveZa
     {
       try
       {
-        System.Diagnostics.Process.Start($@"{Application.StartupPath}\使用帮助");
+        Desktop.Open($@"{Application.StartupPath}\使用帮助");
       }
       catch { }
     }
