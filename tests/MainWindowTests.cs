@@ -198,6 +198,7 @@ namespace Tests
             File.WriteAllText(Path.Combine(bin, "xdg-open"), $"#!/bin/sh\necho \"$1\" >> '{opened}'\n");
             System.Diagnostics.Process.Start("chmod", "+x " + Path.Combine(bin, "xdg-open")).WaitForExit();
             Environment.SetEnvironmentVariable("PATH", bin + ":" + Environment.GetEnvironmentVariable("PATH"));
+            string[] Opened() => File.Exists(opened) ? File.ReadAllLines(opened) : new string[0];
             using (var run = new AddInRun())
             {
                 run.Do(() => run.List.Items[2].Selected = true);
@@ -208,11 +209,11 @@ namespace Tests
                 };
                 foreach (Action click in clicks)
                 {
-                    int count = File.Exists(opened) ? File.ReadAllLines(opened).Length : 0;
+                    int count = Opened().Length;
                     run.Do(click);
-                    AddInRun.Until(() => File.Exists(opened) && File.ReadAllLines(opened).Length > count);
+                    AddInRun.Until(() => Opened().Length > count);
                 }
-                string[] lines = File.ReadAllLines(opened);
+                string[] lines = Opened();
                 Assert.Equal(AddInSettings.Downloads, lines[0]);
                 Assert.Equal(run.On(() => (SoundList)run["_soundList"]).itemlist[2].url, lines[1]);
                 Assert.Equal(Application.StartupPath + "/使用帮助", lines[2]);
