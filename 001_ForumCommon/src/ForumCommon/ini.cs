@@ -21,7 +21,7 @@ namespace ForumCommon
             }
 
             List<string> lines = new List<string>(File.ReadAllLines(path));
-            int i = Find(lines, section, key, out int end);
+            int i = Find(lines, section, key, out _);
             return i < 0 ? def : lines[i].Substring(lines[i].IndexOf('=') + 1).Trim();
         }
 
