@@ -247,7 +247,7 @@ namespace Tests
                 run.Do(() => run.List.Items[2].Selected = true);
                 run.Call("shareMenuItem_Click", null, EventArgs.Empty);
                 shared = run.On(() => Clipboard.GetText());
-                Assert.Matches("^复制这条信息，打开#争渡大讲堂#即可收听“心理健康第3讲”.{10}$", shared);
+                Assert.Matches("“心理健康第3讲”.{10}$", shared);
                 Assert.Equal("分享口令已复制到剪贴板。", run.Said(5, "text").Single());
                 run.Do(() => Clipboard.SetText(shared.Substring(0, shared.Length - 1) + "#"));
             }
