@@ -1,10 +1,7 @@
 using System;
 using System.IO;
-using System.Linq;
 using System.Net;
 using System.Net.Sockets;
-using System.Security.Cryptography;
-using System.Text;
 using ForumCommon;
 using Newtonsoft.Json.Linq;
 
@@ -39,8 +36,7 @@ namespace Tests
             Const.blacklistPath = Path.Combine(Dir, "blacklist.txt");
             File.WriteAllText(Const.blacklistPath, "7=老用户\n8=a=b");
 
-            string md5 = string.Concat(MD5.Create().ComputeHash(Encoding.UTF8.GetBytes("reader")).Select(b => b.ToString("x2")));
-            JToken user = JObject.Parse(Request.post(Home + "user-login.htm", $"appkey=stub-appkey&seckey=stub-seckey&email=reader&password={md5}"))["message"]["user"];
+            JToken user = JObject.Parse(Request.post(Home + "user-login.htm", $"appkey=stub-appkey&seckey=stub-seckey&email=reader&password={StubServer.Server.Md5("reader")}"))["message"]["user"];
             ini.Write("user", "uid", (string)user["uid"], Const.iniPath);
             ini.Write("user", "name", (string)user["username"], Const.iniPath);
             ini.Write("user", "auth", (string)user["auth"], Const.iniPath);

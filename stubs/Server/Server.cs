@@ -329,7 +329,7 @@ namespace StubServer
             return Ok("操作成功");
         }
 
-        private static string Md5(string text) =>
+        public static string Md5(string text) =>
             string.Concat(MD5.Create().ComputeHash(Encoding.UTF8.GetBytes(text)).Select(b => b.ToString("x2")));
 
         /// The lecture routes: categories, a category's lectures or a search by page (10 a page),
