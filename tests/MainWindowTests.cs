@@ -46,6 +46,20 @@ namespace Tests
                 run.Activate(10);
                 run.Activate(4);
                 Assert.Equal(Lectures(1, 10).Concat(new[] { "下一页" }), run.Rows);
+
+                ini.Write("djt", "server", "http://127.0.0.1:1/", AddInSettings.Ini);
+                try
+                {
+                    run.Call("treeView1_DoubleClick", tree, EventArgs.Empty);
+                    Assert.Equal("多多提醒您", AddInRun.CloseDialog());
+                    run.Activate(10);
+                }
+                finally
+                {
+                    ini.Write("djt", "server", Env.Home, AddInSettings.Ini);
+                }
+                run.Activate(10);
+                Assert.Equal("心理健康第11讲", run.Rows[0]);
             }
         }
 
@@ -177,6 +191,16 @@ namespace Tests
         {
             using (var run = new AddInRun())
             {
+                run.Do(() => run.List.Items[10].Selected = true);
+                run.Call("soundListView_KeyDown", null, new KeyEventArgs(Keys.Control | Keys.Return));
+                run.Do(() => run.List.Items[1].Selected = true);
+                Directory.Delete(AddInSettings.Downloads, true);
+                File.WriteAllText(AddInSettings.Downloads, "");
+                run.Call("soundListView_KeyDown", null, new KeyEventArgs(Keys.Control | Keys.Return));
+                Assert.Equal("多多提醒您", AddInRun.CloseDialog());
+                AddInRun.CloseDialog();
+                System.Threading.Thread.Sleep(500);
+                File.Delete(AddInSettings.Downloads);
                 run.Do(() => run.List.Items[2].Selected = true);
                 run.Call("soundListView_KeyDown", null, new KeyEventArgs(Keys.Control | Keys.Return));
                 run.Do(((MenuItem)run["menuItem11"]).PerformClick);

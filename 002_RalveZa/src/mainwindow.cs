@@ -193,15 +193,18 @@ namespace RalveZa
       _cid = _categories[treeView1.SelectedNode.Index].Cid;
       new Action<ListView>((lv) =>
         {
-          _soundList = _djt.GetLists(_cid, 1);
+          var soundList = _djt.GetLists(_cid, 1);
 
-          if (_soundList == null)
+          // On failure the shown rows and _soundList stay as they were, and the message shows on the
+          // UI thread.
+          if (soundList == null)
           {
-            MessageBox.Show("课程列表加载失败。", "多多提醒您", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+            lv.Invoke(new Action(() => MessageBox.Show("课程列表加载失败。", "多多提醒您", MessageBoxButtons.OK, MessageBoxIcon.Warning)));
             return;
           }
           lv.BeginInvoke(new Action(() =>
           {
+            _soundList = soundList;
             lv.AccessibleName = "课程";
             // A null sender comes from the startup load, which fills the list without moving focus
             // to it.
@@ -226,7 +229,11 @@ namespace RalveZa
     {
       if (e.Control && e.KeyCode == Keys.Return)
       {
-        downloadMenu_Click(null, null);
+        // Like the context menu, the download is only for a selected lecture row.
+        if (soundListView.SelectedIndices.Count > 0 && soundListView.SelectedIndices[0] < _soundList.itemlist.Length)
+        {
+          downloadMenu_Click(null, null);
+        }
         e.SuppressKeyPress = true;
       }
     }
@@ -263,16 +270,24 @@ namespace RalveZa
         var extension = Request.GetFileExtension(url);
         if (string.IsNullOrEmpty(url) || String.IsNullOrEmpty(extension))
         {
-          MessageBox.Show("获取下载地址失败！", "多多提醒您", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+          Invoke(new Action(() => MessageBox.Show("获取下载地址失败！", "多多提醒您", MessageBoxButtons.OK, MessageBoxIcon.Warning)));
           return;
         }
 
         // The folder is checked again before every download, because the folder on disk may have
-        // changed since it was chosen.
+        // changed since it was chosen. The message and picker show on the UI thread, and the
+        // download stops when the folder is still invalid after them.
         if (_djt.CheckDownloadFolder(_downloadFolderPath) == false)
         {
-          MessageBox.Show("下载目录无效，请修改。", "多多提醒您", MessageBoxButtons.OK, MessageBoxIcon.Warning);
-          menuItem2.PerformClick();
+          Invoke(new Action(() =>
+          {
+            MessageBox.Show("下载目录无效，请修改。", "多多提醒您", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+            menuItem2.PerformClick();
+          }));
+          if (_djt.CheckDownloadFolder(_downloadFolderPath) == false)
+          {
+            return;
+          }
         }
 
         var properties = new Dictionary<string, string>
@@ -390,7 +405,7 @@ namespace RalveZa
       // name means search results, and this decides whether paging repeats GetLists or Search.
       if (soundListView.AccessibleName == "课程")
       {
-        _soundList = _djt.GetLists(_cid, _soundList.nextpage);
+        _soundList = _djt.GetLists(_cid, _soundList.nextpage) ?? _soundList;
       }
       else
       {
@@ -403,7 +418,7 @@ namespace RalveZa
     {
       if (soundListView.AccessibleName == "课程")
       {
-        _soundList = _djt.GetLists(_cid, _soundList.prevpage);
+        _soundList = _djt.GetLists(_cid, _soundList.prevpage) ?? _soundList;
       }
       else
       {
@@ -415,7 +430,7 @@ namespace RalveZa
     {
       if (soundListView.AccessibleName == "课程")
       {
-        _soundList = _djt.GetLists(_cid, 1);
+        _soundList = _djt.GetLists(_cid, 1) ?? _soundList;
       }
       else
       {
@@ -592,8 +607,8 @@ namespace RalveZa
     private void nextButton_Click(object sender, EventArgs e)
     {
       // _num only covers lecture rows, so Next stops at the last lecture and never reaches a
-      // paging row.
-      if (_num == _soundList.itemlist.Length - 1)
+      // paging row. No list is loaded when the first category failed to load at start.
+      if (_soundList == null || _num == _soundList.itemlist.Length - 1)
       {
         SystemSounds.Beep.Play();
         return;
