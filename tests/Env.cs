@@ -14,6 +14,7 @@ namespace Tests
         public static readonly string Dir = Path.Combine(Path.GetTempPath(), "tests-" + Guid.NewGuid().ToString("N"));
         public static readonly string Home;
         public static readonly string RestoredName;
+        public static bool? RestoredEvent;
 
         static Env()
         {
@@ -40,6 +41,7 @@ namespace Tests
             ini.Write("user", "uid", (string)user["uid"], Const.iniPath);
             ini.Write("user", "name", (string)user["username"], Const.iniPath);
             ini.Write("user", "auth", (string)user["auth"], Const.iniPath);
+            Forum.onLoginSuccess += reLogin => RestoredEvent = RestoredEvent ?? reLogin;
             RestoredName = Forum.userName;
         }
 

@@ -20,6 +20,7 @@ namespace Tests
         public void RestoresTheSavedSessionOnFirstUse()
         {
             Assert.Equal("reader", Env.RestoredName);
+            Assert.False(Env.RestoredEvent);
         }
 
         [Fact]
@@ -111,10 +112,10 @@ namespace Tests
             Assert.True(Forum.Repost(1, mine.tid, 0, "回复&"));
             ThreadList[] posts = Forum.GetThread(1, mine.tid).postlist;
             Assert.True(Forum.Repost(1, mine.tid, posts[1].pid, "引用"));
-            Assert.True(Forum.Edit(1, posts[0].pid, new[] { 1, 0, 0, 0 }, "新标题", "改过\n"));
+            Assert.True(Forum.Edit(1, posts[0].pid, new[] { 1, 0, 0, 0 }, "新 & 标题", "改过\n"));
 
             Thread thread = Forum.GetThread(1, mine.tid);
-            Assert.Equal("新标题", thread.subject);
+            Assert.Equal("新 & 标题", thread.subject);
             Assert.Equal(new[] { "改过<br />", "回复&[tail]", "[quote]小明: 回复&[tail][/quote]引用[tail]" }, thread.postlist.Select(p => p.message));
         }
 
@@ -129,7 +130,7 @@ namespace Tests
             {
                 Assert.True(Forum.Publish(1, new int[4], $"翻页{i}", "x"));
             }
-            Assert.Equal(2, Forum.Search("翻页", 1).totalpage);
+            Assert.Equal(3, Forum.Search("翻页", 1).totalpage);
         }
 
         [Fact]

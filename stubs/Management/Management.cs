@@ -9,7 +9,7 @@ using Newtonsoft.Json.Linq;
 
 namespace System.Management
 {
-    public class ManagementClass
+    public class ManagementClass : IDisposable
     {
         private readonly string _name;
 
@@ -29,9 +29,14 @@ namespace System.Management
             JToken instances = JObject.Parse(File.ReadAllText(path)).GetValue(_name, StringComparison.OrdinalIgnoreCase);
             return new ManagementObjectCollection(instances?.Select(i => new ManagementObject((JObject)i)).ToArray() ?? new ManagementObject[0]);
         }
+
+        /// Nothing is held open here: the data file is read whole on each query.
+        public void Dispose()
+        {
+        }
     }
 
-    public class ManagementObjectCollection : IEnumerable
+    public class ManagementObjectCollection : IEnumerable, IDisposable
     {
         private readonly ManagementObject[] _items;
 
@@ -41,6 +46,10 @@ namespace System.Management
         }
 
         public IEnumerator GetEnumerator() => _items.GetEnumerator();
+
+        public void Dispose()
+        {
+        }
     }
 
     public class ManagementObject

@@ -67,5 +67,17 @@ namespace ForumCommon
             }
             base.OnClosed(e);
         }
+
+
+        /// <seealso cref="Form.Dispose(bool)"/>
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing)
+            {
+                _mva.Dispose();
+                _mmf.Dispose();
+            }
+            base.Dispose(disposing);
+        }
     }
 }

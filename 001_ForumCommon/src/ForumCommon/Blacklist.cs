@@ -25,14 +25,14 @@ namespace ForumCommon
             _listD = new Dictionary<int, string>();
             _path = Const.blacklistPath;
 
-            // A missing file, a line without '=', a non-numeric uid or a repeated uid all leave
-            // the list empty rather than failing.
+            // A missing file or a repeated uid leaves the list empty rather than failing; a blank
+            // line, a line without '=' or one with a non-numeric uid is skipped.
             try
             {
                 string[] lines = File.ReadAllLines(_path);
                 // Splits at the first '=', so a name may itself contain '='; for example "42=a=b"
                 // gives uid 42 and name "a=b".
-                _listD = lines.ToDictionary(key => int.Parse(key.Substring(0, key.IndexOf('='))), value => value.Substring(value.IndexOf('=') + 1));
+                _listD = lines.Where(line => line.IndexOf('=') > 0 && int.TryParse(line.Substring(0, line.IndexOf('=')), out _)).ToDictionary(key => int.Parse(key.Substring(0, key.IndexOf('='))), value => value.Substring(value.IndexOf('=') + 1));
             }
             catch
             {

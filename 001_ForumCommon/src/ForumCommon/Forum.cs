@@ -12,10 +12,28 @@ namespace ForumCommon
     /// </summary>
     internal static class Forum
     {
+        private static Action<bool> _onLoginSuccess;
+        private static bool _restored;
         /// <summary>
         /// 登录成功事件
         /// </summary>
-        public static event Action<bool> onLoginSuccess;
+        public static event Action<bool> onLoginSuccess
+        {
+            add
+            {
+                _onLoginSuccess += value;
+                // The saved session is restored in the static constructor, before anyone can
+                // subscribe, so each subscriber is told of it here.
+                if (_restored)
+                {
+                    value(false);
+                }
+            }
+            remove
+            {
+                _onLoginSuccess -= value;
+            }
+        }
 
 
         private static string _errMsg;
@@ -360,11 +378,11 @@ namespace ForumCommon
 
                 fc = JsonConvert.DeserializeObject<ForumContent>(newContent);
 
-                // totalpage is treated as a result count at 30 per page, with integer division, so
-                // 65 gives 2 and anything up to 30 gives 1.
+                // totalpage is treated as a result count at 30 per page, rounded up, so 65 gives 3
+                // and anything up to 30 gives 1.
                 if (fc.totalpage > 30)
                 {
-                    fc.totalpage /= 30;
+                    fc.totalpage = (fc.totalpage + 29) / 30;
                 }
                 else
                 {
@@ -450,9 +468,9 @@ namespace ForumCommon
         public static bool Edit(int fid, int pid, int[] typeid, string subject, string content)
         {
             string url = $"{Const.homePage}post-update-fid-{fid}-pid-{pid}.htm";
-            // The subject is sent as given, without encoding, and is left out entirely when empty;
-            // the tail is not added to edits.
-            string post = $"appkey={Const.appKey}&seckey={Const.secKey}&typeid1={typeid[0]}&typeid2={typeid[1]}&typeid3={typeid[2]}&typeid4={typeid[3]}&format={"json"}{(string.IsNullOrEmpty(subject) ? "" : $"&subject={subject}")}&message={ContentProcesser(content, false)}&auth={userKey}";
+            // The subject is percent-encoded, and is left out entirely when empty; the tail is not
+            // added to edits.
+            string post = $"appkey={Const.appKey}&seckey={Const.secKey}&typeid1={typeid[0]}&typeid2={typeid[1]}&typeid3={typeid[2]}&typeid4={typeid[3]}&format={"json"}{(string.IsNullOrEmpty(subject) ? "" : $"&subject={UrlEncode(subject)}")}&message={ContentProcesser(content, false)}&auth={userKey}";
             string html = GetText(url, post);
             return !string.IsNullOrEmpty(html);
         }
@@ -485,11 +503,11 @@ namespace ForumCommon
                 sb.AppendFormat("&tid[]={0}", tid);
             }
 
-            // close, open and shield send no systempm or comment, and the comment is not encoded.
+            // close, open and shield send no systempm or comment; the comment is percent-encoded.
             if (type != ModType.close && type != ModType.open && type != ModType.shield)
             {
                 sb.AppendFormat("&systempm={0}", systempm);
-                sb.AppendFormat("&comment={0}", comment);
+                sb.AppendFormat("&comment={0}", UrlEncode(comment ?? ""));
             }
 
             if (type == ModType.shield || type == ModType.rate)
@@ -564,7 +582,7 @@ namespace ForumCommon
             ini.Write("user", "name", _userName, Const.iniPath);
             ini.Write("user", "auth", _userKey, Const.iniPath);
             _forumInfoArray = GetForumList();
-            onLoginSuccess?.Invoke(isReLogin);
+            _onLoginSuccess?.Invoke(isReLogin);
             return true;
         }
 
@@ -619,7 +637,8 @@ namespace ForumCommon
                 _userKey = auth;
                 _userName = name;
                 _userID = uid;
-                onLoginSuccess?.Invoke(false);
+                _restored = true;
+                _onLoginSuccess?.Invoke(false);
                 return true;
             }
 

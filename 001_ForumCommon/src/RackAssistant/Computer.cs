@@ -26,8 +26,8 @@ namespace RackAssistant
                     cpuInfo = mo.Properties["ProcessorId"].Value.ToString();
                 }
 
-                moc = null;
-                mc = null;
+                moc.Dispose();
+                mc.Dispose();
                 return cpuInfo;
             }
             catch
@@ -61,8 +61,8 @@ namespace RackAssistant
                     }
                 }
 
-                moc = null;
-                mc = null;
+                moc.Dispose();
+                mc.Dispose();
                 return mac;
             }
             catch
@@ -78,18 +78,20 @@ namespace RackAssistant
         /// </summary>
         public static string GetDiskID()
         {
-            ManagementClass mc = new ManagementClass("WIN32_BaseBoard");
-            ManagementObjectCollection moc = mc.GetInstances();
-            string strID = "";
-
-            foreach (var o in moc)
+            using (ManagementClass mc = new ManagementClass("WIN32_BaseBoard"))
+            using (ManagementObjectCollection moc = mc.GetInstances())
             {
-                var mo = (ManagementObject)o;
-                strID = mo["SerialNumber"].ToString();
-                break;
-            }
+                string strID = "";
 
-            return strID;
+                foreach (var o in moc)
+                {
+                    var mo = (ManagementObject)o;
+                    strID = mo["SerialNumber"].ToString();
+                    break;
+                }
+
+                return strID;
+            }
         }
 
 
@@ -111,8 +113,8 @@ namespace RackAssistant
                     driver = (string)mo.Properties["Model"].Value;
                 }
 
-                moc = null;
-                mc = null;
+                moc.Dispose();
+                mc.Dispose();
                 return driver;
             }
             catch
@@ -147,8 +149,8 @@ namespace RackAssistant
                     }
                 }
 
-                moc = null;
-                mc = null;
+                moc.Dispose();
+                mc.Dispose();
                 return ipAddress;
             }
             catch
@@ -206,8 +208,8 @@ namespace RackAssistant
                     st = mo["SystemType"].ToString();
                 }
 
-                moc = null;
-                mc = null;
+                moc.Dispose();
+                mc.Dispose();
                 return st;
             }
             catch
