@@ -230,7 +230,7 @@ namespace RalveZa
       if (e.Control && e.KeyCode == Keys.Return)
       {
         // Like the context menu, the download is only for a selected lecture row.
-        if (soundListView.SelectedIndices.Count > 0 && soundListView.SelectedIndices[0] < _soundList.itemlist.Length)
+        if (IsLectureSelected())
         {
           downloadMenu_Click(null, null);
         }
@@ -331,10 +331,18 @@ namespace RalveZa
     {
       // The menu is cancelled on paging rows, and when nothing is selected, because its items
       // index into itemlist.
-      if (soundListView.SelectedIndices.Count == 0 || soundListView.SelectedIndices[0] >= _soundList.itemlist.Length)
+      if (!IsLectureSelected())
       {
         e.Cancel = true;
       }
+    }
+
+    /// <summary>
+    /// 选中的是课程行，不是翻页行
+    /// </summary>
+    private bool IsLectureSelected()
+    {
+      return soundListView.SelectedIndices.Count > 0 && soundListView.SelectedIndices[0] < _soundList.itemlist.Length;
     }
 
     void searchButton_Click(object sender, EventArgs e)
