@@ -638,7 +638,6 @@ namespace ForumCommon
                 _userName = name;
                 _userID = uid;
                 _restored = true;
-                _onLoginSuccess?.Invoke(false);
                 return true;
             }
 
