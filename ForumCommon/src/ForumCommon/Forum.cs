@@ -86,7 +86,7 @@ namespace ForumCommon
             // validate the saved token.
             if (CheckToken())
             {
-                _forumInfoArray = GetForumList( );
+                _forumInfoArray = GetForumList();
             }
         }
 
@@ -123,19 +123,19 @@ namespace ForumCommon
         /// </summary>
         private static string ContentProcesser(string str, bool includeTail)
         {
-            StringBuilder base64 = new StringBuilder();
-            base64.Append(str);
+            StringBuilder sb = new StringBuilder();
+            sb.Append(str);
             // These replacements run in order, so a "</P>" followed by CRLF loses its newline
             // before the "\n" to "<br />" step.
-            base64.Replace("</P>\r\n", "</P>");
-            base64.Replace("<P>&nbsp;</P>", "<br />");
-            base64.Replace("\n", "<br />");
+            sb.Replace("</P>\r\n", "</P>");
+            sb.Replace("<P>&nbsp;</P>", "<br />");
+            sb.Replace("\n", "<br />");
 
             if (includeTail)
             {
-                base64.Append(Const.tail);
+                sb.Append(Const.tail);
             }
-            return UrlEncode(base64.ToString());
+            return UrlEncode(sb.ToString());
         }
 
 
@@ -161,9 +161,9 @@ namespace ForumCommon
                 JObject json = JObject.Parse(data);
                 // A status of 0 means the server rejected the request, and "message" then carries
                 // the error text.
-                int statue = (int)json["status"];
+                int status = (int)json["status"];
                 string str = json["message"].ToString();
-                if (statue == 0)
+                if (status == 0)
                 {
                     _errMsg = str;
                     if (json["redirect_url"] != null)
@@ -350,7 +350,7 @@ namespace ForumCommon
 
         public static Thread GetThread(int fid, int tid, int page)
         {
-            return GetThread(fid, tid, 0 , page);
+            return GetThread(fid, tid, 0, page);
         }
 
 
@@ -392,7 +392,6 @@ namespace ForumCommon
             catch (Exception ex)
             {
                 _errMsg = ex.Message;
-                fc = null;
                 return null;
             }
             return fc;
@@ -417,7 +416,7 @@ namespace ForumCommon
             string url = $"{Const.homePage}post-thread.htm";
             // The subject is percent-encoded and the tail is added to the message; typeid needs
             // four entries.
-            string post = $"appkey={Const.appKey}&seckey={Const.secKey}&fid={fid}&typeid1={typeid[0]}&typeid2={typeid[1]}&typeid3={typeid[2]}&typeid4={typeid[3]}&format={"json"}&subject={UrlEncode(title)}&message={ContentProcesser(content)}&auth={userKey}";
+            string post = $"appkey={Const.appKey}&seckey={Const.secKey}&fid={fid}&typeid1={typeid[0]}&typeid2={typeid[1]}&typeid3={typeid[2]}&typeid4={typeid[3]}&format=json&subject={UrlEncode(title)}&message={ContentProcesser(content)}&auth={userKey}";
             string html = GetText(url, post);
             return !string.IsNullOrEmpty(html);
         }
@@ -470,7 +469,7 @@ namespace ForumCommon
             string url = $"{Const.homePage}post-update-fid-{fid}-pid-{pid}.htm";
             // The subject is percent-encoded, and is left out entirely when empty; the tail is not
             // added to edits.
-            string post = $"appkey={Const.appKey}&seckey={Const.secKey}&typeid1={typeid[0]}&typeid2={typeid[1]}&typeid3={typeid[2]}&typeid4={typeid[3]}&format={"json"}{(string.IsNullOrEmpty(subject) ? "" : $"&subject={UrlEncode(subject)}")}&message={ContentProcesser(content, false)}&auth={userKey}";
+            string post = $"appkey={Const.appKey}&seckey={Const.secKey}&typeid1={typeid[0]}&typeid2={typeid[1]}&typeid3={typeid[2]}&typeid4={typeid[3]}&format=json{(string.IsNullOrEmpty(subject) ? "" : $"&subject={UrlEncode(subject)}")}&message={ContentProcesser(content, false)}&auth={userKey}";
             string html = GetText(url, post);
             return !string.IsNullOrEmpty(html);
         }
@@ -564,7 +563,7 @@ namespace ForumCommon
             string url = $"{Const.homePage}user-login.htm";
             // The account name is sent as email, unencoded, and the password is sent as an MD5 hex
             // digest.
-            string post = $"appkey={Const.appKey}&seckey={Const.secKey}&format={"json"}&email={uid}&password={GetMD5(pwd)}";
+            string post = $"appkey={Const.appKey}&seckey={Const.secKey}&format=json&email={uid}&password={GetMD5(pwd)}";
             string text = GetText(url, post);
             if (string.IsNullOrEmpty(text))
             {
@@ -659,7 +658,7 @@ namespace ForumCommon
 
             for (int i = 0; i < arrCoding.Length; i++)
             {
-                       coding += arrCoding[i].ToString("x2");
+                coding += arrCoding[i].ToString("x2");
             }
 
             return coding;
@@ -703,7 +702,7 @@ namespace ForumCommon
         /// <summary>
         /// 管理方式
         /// </summary>
-        public enum ModType : int
+        public enum ModType
         {
             /// <summary>
             /// 关闭
