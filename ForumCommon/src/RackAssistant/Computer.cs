@@ -18,9 +18,8 @@ namespace RackAssistant
                 var mc = new ManagementClass("Win32_Processor");
                 var moc = mc.GetInstances();
 
-                foreach (var o in moc)
+                foreach (ManagementObject mo in moc)
                 {
-                    var mo = (ManagementObject)o;
                     // Throws when ProcessorId is null, and the catch then turns this into
                     // "unknow".
                     cpuInfo = mo.Properties["ProcessorId"].Value.ToString();
@@ -48,10 +47,8 @@ namespace RackAssistant
                 var mc = new ManagementClass("Win32_NetworkAdapterConfiguration");
                 var moc = mc.GetInstances();
 
-                foreach (var o in moc)
+                foreach (ManagementObject mo in moc)
                 {
-                    var mo = (ManagementObject)o;
-
                     // The cast throws if IPEnabled is null, which ends the whole lookup with
                     // "unknow".
                     if ((bool)mo["IPEnabled"])
@@ -83,9 +80,8 @@ namespace RackAssistant
             {
                 string strID = "";
 
-                foreach (var o in moc)
+                foreach (ManagementObject mo in moc)
                 {
-                    var mo = (ManagementObject)o;
                     strID = mo["SerialNumber"].ToString();
                     break;
                 }
@@ -107,9 +103,8 @@ namespace RackAssistant
                 var mc = new ManagementClass("Win32_DiskDrive");
                 var moc = mc.GetInstances();
 
-                foreach (var o in moc)
+                foreach (ManagementObject mo in moc)
                 {
-                    var mo = (ManagementObject)o;
                     driver = (string)mo.Properties["Model"].Value;
                 }
 
@@ -135,10 +130,8 @@ namespace RackAssistant
                 var mc = new ManagementClass("Win32_NetworkAdapterConfiguration");
                 var moc = mc.GetInstances();
 
-                foreach (var o in moc)
+                foreach (ManagementObject mo in moc)
                 {
-                    var mo = (ManagementObject)o;
-
                     if ((bool)mo["IPEnabled"])
                     {
                         // Only the first address of the adapter is used; a null or empty array
@@ -167,9 +160,7 @@ namespace RackAssistant
         {
             try
             {
-                string st = "";
-                st = System.Environment.UserName;
-                return st;
+                return Environment.UserName;
             }
             catch
             {
@@ -182,7 +173,7 @@ namespace RackAssistant
         {
             try
             {
-                return System.Environment.MachineName;
+                return Environment.MachineName;
             }
             catch
             {
@@ -202,9 +193,8 @@ namespace RackAssistant
                 var mc = new ManagementClass("Win32_ComputerSystem");
                 var moc = mc.GetInstances();
 
-                foreach (var o in moc)
+                foreach (ManagementObject mo in moc)
                 {
-                    var mo = (ManagementObject)o;
                     st = mo["SystemType"].ToString();
                 }
 
