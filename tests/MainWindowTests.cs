@@ -17,7 +17,7 @@ namespace Tests
         {
             using (var run = new AddInRun())
             {
-                Assert.Equal(new[] { "心理健康", "电脑技术", "文学欣赏" }, run.On(() => ((TreeView)run["treeView1"]).Nodes.Cast<TreeNode>().Select(n => n.Text).ToArray()));
+                Assert.Equal(new[] { "心理健康", "电脑技术", "文学欣赏" }, run.On(() => ((TreeView)run["categoryTreeView"]).Nodes.Cast<TreeNode>().Select(n => n.Text).ToArray()));
                 Assert.Equal(Lectures(1, 10).Concat(new[] { "下一页" }), run.Rows);
                 Assert.Equal(35, run.On(() => ((TrackBar)run["volumeTrackBar"]).Value));
             }
@@ -28,14 +28,14 @@ namespace Tests
         {
             using (var run = new AddInRun())
             {
-                var tree = (TreeView)run["treeView1"];
+                var tree = (TreeView)run["categoryTreeView"];
                 run.Do(() => tree.SelectedNode = tree.Nodes[1]);
-                run.Call("treeView1_KeyDown", tree, new KeyEventArgs(Keys.Return));
+                run.Call("categoryTreeView_KeyDown", tree, new KeyEventArgs(Keys.Return));
                 AddInRun.Until(() => run.Rows.Length == 3);
                 Assert.Equal(new[] { "读屏软件入门", "网页浏览技巧", "文字处理基础" }, run.Rows);
 
                 run.Do(() => tree.SelectedNode = tree.Nodes[0]);
-                run.Call("treeView1_DoubleClick", tree, EventArgs.Empty);
+                run.Call("categoryTreeView_DoubleClick", tree, EventArgs.Empty);
                 AddInRun.Until(() => run.Rows.Length == 11);
                 run.Activate(10);
                 Assert.Equal(Lectures(11, 20).Concat(new[] { "下一页", "上一页" }), run.Rows);
@@ -50,7 +50,7 @@ namespace Tests
                 ini.Write("djt", "server", "http://127.0.0.1:1/", AddInSettings.Ini);
                 try
                 {
-                    run.Call("treeView1_DoubleClick", tree, EventArgs.Empty);
+                    run.Call("categoryTreeView_DoubleClick", tree, EventArgs.Empty);
                     Assert.Equal("多多提醒您", AddInRun.CloseDialog());
                     run.Activate(10);
                 }
@@ -174,12 +174,12 @@ namespace Tests
         {
             using (var run = new AddInRun())
             {
-                var menu = (MenuItem)run["menuItem3"];
-                run.Call("menuItem3_Popup", menu, EventArgs.Empty);
+                var menu = (MenuItem)run["outputDeviceMenuItem"];
+                run.Call("outputDeviceMenuItem_Popup", menu, EventArgs.Empty);
                 Assert.Equal(Sound.SoundCard.Devices, run.On(() => menu.MenuItems.Cast<MenuItem>().Select(m => m.Text).ToArray()));
                 Assert.True(run.On(() => menu.MenuItems[0].Checked));
                 run.Do(menu.MenuItems[2].PerformClick);
-                run.Call("menuItem3_Popup", menu, EventArgs.Empty);
+                run.Call("outputDeviceMenuItem_Popup", menu, EventArgs.Empty);
                 Assert.True(run.On(() => menu.MenuItems[2].Checked && !menu.MenuItems[0].Checked));
                 Assert.Equal(3, Sound.SoundCard.Device);
                 run.Do(menu.MenuItems[0].PerformClick);
@@ -203,7 +203,7 @@ namespace Tests
                 File.Delete(AddInSettings.Downloads);
                 run.Do(() => run.List.Items[2].Selected = true);
                 run.Call("soundListView_KeyDown", null, new KeyEventArgs(Keys.Control | Keys.Return));
-                run.Do(((MenuItem)run["menuItem11"]).PerformClick);
+                run.Do(((MenuItem)run["downloadManagerMenuItem"]).PerformClick);
                 AddInRun.Until(() => run.Said(3, "url").Length == 1);
                 Assert.EndsWith("lecture-audio-id-3.wav", run.Said(3, "url")[0]);
                 Assert.Equal("心理健康第3讲.wav", run.Said(3, "fileName")[0]);
@@ -227,8 +227,8 @@ namespace Tests
                 run.Do(() => run.List.Items[2].Selected = true);
                 Action[] clicks =
                 {
-                    ((MenuItem)run["menuItem10"]).PerformClick, ((ToolStripMenuItem)run["useBrowserDownloadmenu"]).PerformClick,
-                    () => run.Key(Keys.F1), ((MenuItem)run["menuItem6"]).PerformClick,
+                    ((MenuItem)run["openDownloadFolderMenuItem"]).PerformClick, ((ToolStripMenuItem)run["useBrowserDownloadmenu"]).PerformClick,
+                    () => run.Key(Keys.F1), ((MenuItem)run["whatsNewMenuItem"]).PerformClick,
                 };
                 foreach (Action click in clicks)
                 {

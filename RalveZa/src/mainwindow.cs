@@ -1,5 +1,4 @@
 using System;
-using System.CodeDom.Compiler;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Media;
@@ -14,7 +13,7 @@ namespace RalveZa
   {
     private AddInClass _addinClass;
 
-    internal readonly string _iniPath = System.Environment.GetFolderPath(System.Environment.SpecialFolder.Personal) + "\\my_zdsr\\zdcloud\\zdcloud.ini";
+    internal readonly string _iniPath = Environment.GetFolderPath(Environment.SpecialFolder.Personal) + "\\my_zdsr\\zdcloud\\zdcloud.ini";
     private string _args;
     private int _startType;
     private Categories[] _categories;
@@ -49,22 +48,20 @@ namespace RalveZa
     {
       lv.Items.Clear();
 
-      var tempLists = new List<ListViewItem>(); //listview增加每行ListViewItem
+      var items = new List<ListViewItem>(); //listview增加每行ListViewItem
 
-      ListViewItem tempListViewItem;
       foreach (ItemList ls in _soundList.itemlist)
       {
-        tempListViewItem = new ListViewItem(ls.Name);
-        tempLists.Add(tempListViewItem);
+        items.Add(new ListViewItem(ls.Name));
       }
 
-      if (tempLists.Count == 0)
+      if (items.Count == 0)
       {
         MessageBox.Show("这个分类貌似啥都没有哦！", "多多提醒您", MessageBoxButtons.OK, MessageBoxIcon.Warning); //错误提示框体    
         return;
       }
 
-      lv.Items.AddRange(tempLists.ToArray());
+      lv.Items.AddRange(items.ToArray());
       // Paging rows are appended after all lecture rows, so their indexes are always at or past
       // itemlist.Length. ItemActivate and the context menu rely on that to tell them apart from
       // lectures.
@@ -103,7 +100,7 @@ namespace RalveZa
       if (_djt.CheckDownloadFolder(_downloadFolderPath) == false)
       {
         MessageBox.Show("下载目录无效，请修改。", "多多提醒您", MessageBoxButtons.OK, MessageBoxIcon.Warning);
-        menuItem2.PerformClick();
+        setDownloadFolderMenuItem.PerformClick();
       }
 
       int volume;
@@ -156,13 +153,13 @@ namespace RalveZa
 
           foreach (var category in _categories)
           {
-            treeView1.Nodes.Add(category.Name);
+            categoryTreeView.Nodes.Add(category.Name);
           }
           Show();
           BringToFront();
           if (string.IsNullOrEmpty(_args))
           {
-            treeView1_DoubleClick(null, null);
+            categoryTreeView_DoubleClick(null, null);
           }
           else
           {
@@ -187,10 +184,10 @@ namespace RalveZa
       }).BeginInvoke(null, null);
     }
 
-    void treeView1_DoubleClick(object sender, EventArgs e)
+    void categoryTreeView_DoubleClick(object sender, EventArgs e)
     {
       // Tree nodes were added in _categories order, so the node index is the category index.
-      _cid = _categories[treeView1.SelectedNode.Index].Cid;
+      _cid = _categories[categoryTreeView.SelectedNode.Index].Cid;
       new Action<ListView>((lv) =>
         {
           var soundList = _djt.GetLists(_cid, 1);
@@ -208,18 +205,17 @@ namespace RalveZa
             lv.AccessibleName = "课程";
             // A null sender comes from the startup load, which fills the list without moving focus
             // to it.
-            var isfocus = sender == null ? false : true;
-            LoadList(lv, isfocus);
+            LoadList(lv, sender != null);
           }));
         }
       ).BeginInvoke(soundListView, null, null);
     }
 
-    void treeView1_KeyDown(object sender, KeyEventArgs e)
+    void categoryTreeView_KeyDown(object sender, KeyEventArgs e)
     {
       if (e.Modifiers == Keys.None && e.KeyCode == Keys.Return)
       {
-        treeView1_DoubleClick(treeView1, null);
+        categoryTreeView_DoubleClick(categoryTreeView, null);
         // Suppressing the key stops Enter from also reaching the tree as a keypress.
         e.SuppressKeyPress = true;
       }
@@ -282,7 +278,7 @@ namespace RalveZa
           Invoke(new Action(() =>
           {
             MessageBox.Show("下载目录无效，请修改。", "多多提醒您", MessageBoxButtons.OK, MessageBoxIcon.Warning);
-            menuItem2.PerformClick();
+            setDownloadFolderMenuItem.PerformClick();
           }));
           if (_djt.CheckDownloadFolder(_downloadFolderPath) == false)
           {
@@ -327,7 +323,7 @@ namespace RalveZa
       SpeakAsync("分享口令已复制到剪贴板。");
     }
 
-    private void listContextMenu_Opening(object sender, System.ComponentModel.CancelEventArgs e)
+    private void listContextMenu_Opening(object sender, CancelEventArgs e)
     {
       // The menu is cancelled on paging rows, and when nothing is selected, because its items
       // index into itemlist.
@@ -580,13 +576,13 @@ namespace RalveZa
         _djt.Resume();
         pauseButton.Text = "暂停";
         // The progress timer runs only while audio is playing and not paused.
-        timer1.Start();
+        progressTimer.Start();
       }
       else
       {
         _djt.Pause();
         pauseButton.Text = "继续";
-        timer1.Stop();
+        progressTimer.Stop();
       }
     }
 
@@ -599,7 +595,7 @@ namespace RalveZa
 
         pauseButton.Enabled = true;
         pauseButton.Text = "暂停";
-        timer1.Start();
+        progressTimer.Start();
       }));
     }
 
@@ -609,7 +605,7 @@ namespace RalveZa
       playButton.Text = "播放";
 
       progressTrackBar.Value = 0;
-      timer1.Stop();
+      progressTimer.Stop();
     }
 
     private void nextButton_Click(object sender, EventArgs e)
@@ -650,7 +646,7 @@ namespace RalveZa
       _djt.Backward(5);
     }
 
-    private void timer1_Tick(object sender, EventArgs e)
+    private void progressTimer_Tick(object sender, EventArgs e)
     {
       // The progress value is put straight into the trackbar, whose range is 0–100.
       progressTrackBar.Value = _djt.GetProgress();
@@ -661,17 +657,17 @@ namespace RalveZa
       _djt.SetProgress(progressTrackBar.Value);
     }
 
-    private void menuItem10_Click(object sender, EventArgs e)
+    private void openDownloadFolderMenuItem_Click(object sender, EventArgs e)
     {
       Desktop.Open(_downloadFolderPath);
     }
 
-    private void menuItem11_Click(object sender, EventArgs e)
+    private void downloadManagerMenuItem_Click(object sender, EventArgs e)
     {
       _addinClass.hostFunction(4, 0, null, out Dictionary<string, string> backProperties);
     }
 
-    private void menuItem2_Click(object sender, EventArgs e)
+    private void setDownloadFolderMenuItem_Click(object sender, EventArgs e)
     {
       var result = folderBrowserDialog.ShowDialog();
       if (result == DialogResult.OK)
@@ -682,7 +678,7 @@ namespace RalveZa
       }
     }
 
-    private void menuItem6_Click(object sender, EventArgs e)
+    private void whatsNewMenuItem_Click(object sender, EventArgs e)
     {
       try
       {
@@ -690,7 +686,7 @@ namespace RalveZa
       }
       catch { }
     }
-    private void menuItem5_Click(object sender, EventArgs e)
+    private void userGuideMenuItem_Click(object sender, EventArgs e)
     {
       try
       {
@@ -705,7 +701,7 @@ namespace RalveZa
       GC.Collect();
     }
 
-    private void menuItem3_Popup(object sender, EventArgs e)
+    private void outputDeviceMenuItem_Popup(object sender, EventArgs e)
     {
       var item = (MenuItem)sender;
       var clickHandler = new EventHandler(SetOutputDeviceMenu_Click);

@@ -16,11 +16,11 @@ namespace RalveZa
     private void InitializeComponent()
     {
       this.components = new System.ComponentModel.Container();
-      this.treeView1 = new System.Windows.Forms.TreeView();
+      this.categoryTreeView = new System.Windows.Forms.TreeView();
       this.soundListView = new System.Windows.Forms.ListView();
-      this.columnHeader1 = new System.Windows.Forms.ColumnHeader();
-      this.columnHeader2 = new System.Windows.Forms.ColumnHeader();
-      this.columnHeader3 = new System.Windows.Forms.ColumnHeader();
+      this.nameColumnHeader = new System.Windows.Forms.ColumnHeader();
+      this.versionColumnHeader = new System.Windows.Forms.ColumnHeader();
+      this.updateTimeColumnHeader = new System.Windows.Forms.ColumnHeader();
       this.listContextMenu = new System.Windows.Forms.ContextMenuStrip(this.components);
       this.playMenu = new System.Windows.Forms.ToolStripMenuItem();
       this.downloadMenu = new System.Windows.Forms.ToolStripMenuItem();
@@ -42,18 +42,18 @@ namespace RalveZa
       this.nextButton = new System.Windows.Forms.Button();
       this.previousButton = new System.Windows.Forms.Button();
       this.playButton = new System.Windows.Forms.Button();
-      this.mainMenu1 = new System.Windows.Forms.MainMenu(this.components);
-      this.menuItem9 = new System.Windows.Forms.MenuItem();
-      this.menuItem10 = new System.Windows.Forms.MenuItem();
-      this.menuItem11 = new System.Windows.Forms.MenuItem();
-      this.menuItem1 = new System.Windows.Forms.MenuItem();
-      this.menuItem2 = new System.Windows.Forms.MenuItem();
-      this.menuItem3 = new System.Windows.Forms.MenuItem();
-      this.menuItem8 = new System.Windows.Forms.MenuItem();
-      this.menuItem4 = new System.Windows.Forms.MenuItem();
-      this.menuItem5 = new System.Windows.Forms.MenuItem();
-      this.menuItem6 = new System.Windows.Forms.MenuItem();
-      this.timer1 = new System.Windows.Forms.Timer(this.components);
+      this.mainMenu = new System.Windows.Forms.MainMenu(this.components);
+      this.fileMenuItem = new System.Windows.Forms.MenuItem();
+      this.openDownloadFolderMenuItem = new System.Windows.Forms.MenuItem();
+      this.downloadManagerMenuItem = new System.Windows.Forms.MenuItem();
+      this.optionsMenuItem = new System.Windows.Forms.MenuItem();
+      this.setDownloadFolderMenuItem = new System.Windows.Forms.MenuItem();
+      this.outputDeviceMenuItem = new System.Windows.Forms.MenuItem();
+      this.defaultDeviceMenuItem = new System.Windows.Forms.MenuItem();
+      this.helpMenuItem = new System.Windows.Forms.MenuItem();
+      this.userGuideMenuItem = new System.Windows.Forms.MenuItem();
+      this.whatsNewMenuItem = new System.Windows.Forms.MenuItem();
+      this.progressTimer = new System.Windows.Forms.Timer(this.components);
       this.listContextMenu.SuspendLayout();
       this.searchGroupBox.SuspendLayout();
       this.playControlGroupBox.SuspendLayout();
@@ -61,21 +61,21 @@ namespace RalveZa
       ((System.ComponentModel.ISupportInitialize)(this.volumeTrackBar)).BeginInit();
       this.SuspendLayout();
       // 
-      // treeView1
+      // categoryTreeView
       // 
-      this.treeView1.Location = new System.Drawing.Point(6, 63);
-      this.treeView1.Name = "treeView1";
-      this.treeView1.Size = new System.Drawing.Size(319, 544);
-      this.treeView1.TabIndex = 0;
-      this.treeView1.DoubleClick += new System.EventHandler(this.treeView1_DoubleClick);
-      this.treeView1.KeyDown += new System.Windows.Forms.KeyEventHandler(this.treeView1_KeyDown);
+      this.categoryTreeView.Location = new System.Drawing.Point(6, 63);
+      this.categoryTreeView.Name = "categoryTreeView";
+      this.categoryTreeView.Size = new System.Drawing.Size(319, 544);
+      this.categoryTreeView.TabIndex = 0;
+      this.categoryTreeView.DoubleClick += new System.EventHandler(this.categoryTreeView_DoubleClick);
+      this.categoryTreeView.KeyDown += new System.Windows.Forms.KeyEventHandler(this.categoryTreeView_KeyDown);
       // 
       // soundListView
       // 
       this.soundListView.Columns.AddRange(new System.Windows.Forms.ColumnHeader[] {
-            this.columnHeader1,
-            this.columnHeader2,
-            this.columnHeader3});
+            this.nameColumnHeader,
+            this.versionColumnHeader,
+            this.updateTimeColumnHeader});
       this.soundListView.ContextMenuStrip = this.listContextMenu;
       this.soundListView.HideSelection = false;
       this.soundListView.Location = new System.Drawing.Point(345, 63);
@@ -88,19 +88,19 @@ namespace RalveZa
       this.soundListView.ItemActivate += new System.EventHandler(this.soundListView_ItemActivate);
       this.soundListView.KeyDown += new System.Windows.Forms.KeyEventHandler(this.soundListView_KeyDown);
       // 
-      // columnHeader1
+      // nameColumnHeader
       // 
-      this.columnHeader1.Text = "名称";
-      this.columnHeader1.Width = 180;
+      this.nameColumnHeader.Text = "名称";
+      this.nameColumnHeader.Width = 180;
       // 
-      // columnHeader2
+      // versionColumnHeader
       // 
-      this.columnHeader2.Text = "版本";
+      this.versionColumnHeader.Text = "版本";
       // 
-      // columnHeader3
+      // updateTimeColumnHeader
       // 
-      this.columnHeader3.Text = "更新时间";
-      this.columnHeader3.Width = 80;
+      this.updateTimeColumnHeader.Text = "更新时间";
+      this.updateTimeColumnHeader.Width = 80;
       // 
       // listContextMenu
       // 
@@ -307,84 +307,84 @@ namespace RalveZa
       this.playButton.UseVisualStyleBackColor = true;
       this.playButton.Click += new System.EventHandler(this.playButton_Click);
       // 
-      // mainMenu1
+      // mainMenu
       // 
-      this.mainMenu1.MenuItems.AddRange(new System.Windows.Forms.MenuItem[] {
-            this.menuItem9,
-            this.menuItem1,
-            this.menuItem4});
+      this.mainMenu.MenuItems.AddRange(new System.Windows.Forms.MenuItem[] {
+            this.fileMenuItem,
+            this.optionsMenuItem,
+            this.helpMenuItem});
       // 
-      // menuItem9
+      // fileMenuItem
       // 
-      this.menuItem9.Index = 0;
-      this.menuItem9.MenuItems.AddRange(new System.Windows.Forms.MenuItem[] {
-            this.menuItem10,
-            this.menuItem11});
-      this.menuItem9.Text = "文件(&F)";
+      this.fileMenuItem.Index = 0;
+      this.fileMenuItem.MenuItems.AddRange(new System.Windows.Forms.MenuItem[] {
+            this.openDownloadFolderMenuItem,
+            this.downloadManagerMenuItem});
+      this.fileMenuItem.Text = "文件(&F)";
       // 
-      // menuItem10
+      // openDownloadFolderMenuItem
       // 
-      this.menuItem10.Index = 0;
-      this.menuItem10.Text = "打开下载文件夹(&R)";
-      this.menuItem10.Click += new System.EventHandler(this.menuItem10_Click);
+      this.openDownloadFolderMenuItem.Index = 0;
+      this.openDownloadFolderMenuItem.Text = "打开下载文件夹(&R)";
+      this.openDownloadFolderMenuItem.Click += new System.EventHandler(this.openDownloadFolderMenuItem_Click);
       // 
-      // menuItem11
+      // downloadManagerMenuItem
       // 
-      this.menuItem11.Index = 1;
-      this.menuItem11.Text = "下载管理器(&M)";
-      this.menuItem11.Click += new System.EventHandler(this.menuItem11_Click);
+      this.downloadManagerMenuItem.Index = 1;
+      this.downloadManagerMenuItem.Text = "下载管理器(&M)";
+      this.downloadManagerMenuItem.Click += new System.EventHandler(this.downloadManagerMenuItem_Click);
       // 
-      // menuItem1
+      // optionsMenuItem
       // 
-      this.menuItem1.Index = 1;
-      this.menuItem1.MenuItems.AddRange(new System.Windows.Forms.MenuItem[] {
-            this.menuItem2,
-            this.menuItem3});
-      this.menuItem1.Text = "选项(&O)";
+      this.optionsMenuItem.Index = 1;
+      this.optionsMenuItem.MenuItems.AddRange(new System.Windows.Forms.MenuItem[] {
+            this.setDownloadFolderMenuItem,
+            this.outputDeviceMenuItem});
+      this.optionsMenuItem.Text = "选项(&O)";
       // 
-      // menuItem2
+      // setDownloadFolderMenuItem
       // 
-      this.menuItem2.Index = 0;
-      this.menuItem2.Text = "设置默认下载路径(&P)";
-      this.menuItem2.Click += new System.EventHandler(this.menuItem2_Click);
+      this.setDownloadFolderMenuItem.Index = 0;
+      this.setDownloadFolderMenuItem.Text = "设置默认下载路径(&P)";
+      this.setDownloadFolderMenuItem.Click += new System.EventHandler(this.setDownloadFolderMenuItem_Click);
       // 
-      // menuItem3
+      // outputDeviceMenuItem
       // 
-      this.menuItem3.Index = 1;
-      this.menuItem3.MenuItems.AddRange(new System.Windows.Forms.MenuItem[] {
-            this.menuItem8});
-      this.menuItem3.Text = "输出设备(&D)";
-      this.menuItem3.Popup += new System.EventHandler(this.menuItem3_Popup);
+      this.outputDeviceMenuItem.Index = 1;
+      this.outputDeviceMenuItem.MenuItems.AddRange(new System.Windows.Forms.MenuItem[] {
+            this.defaultDeviceMenuItem});
+      this.outputDeviceMenuItem.Text = "输出设备(&D)";
+      this.outputDeviceMenuItem.Popup += new System.EventHandler(this.outputDeviceMenuItem_Popup);
       // 
-      // menuItem8
+      // defaultDeviceMenuItem
       // 
-      this.menuItem8.Index = 0;
-      this.menuItem8.Text = "Windows 默认设备";
+      this.defaultDeviceMenuItem.Index = 0;
+      this.defaultDeviceMenuItem.Text = "Windows 默认设备";
       // 
-      // menuItem4
+      // helpMenuItem
       // 
-      this.menuItem4.Index = 2;
-      this.menuItem4.MenuItems.AddRange(new System.Windows.Forms.MenuItem[] {
-            this.menuItem5,
-            this.menuItem6});
-      this.menuItem4.Text = "帮助(&H)";
+      this.helpMenuItem.Index = 2;
+      this.helpMenuItem.MenuItems.AddRange(new System.Windows.Forms.MenuItem[] {
+            this.userGuideMenuItem,
+            this.whatsNewMenuItem});
+      this.helpMenuItem.Text = "帮助(&H)";
       // 
-      // menuItem5
+      // userGuideMenuItem
       // 
-      this.menuItem5.Index = 0;
-      this.menuItem5.Shortcut = System.Windows.Forms.Shortcut.F1;
-      this.menuItem5.Text = "使用帮助(&R)";
-      this.menuItem5.Click += new System.EventHandler(this.menuItem5_Click);
+      this.userGuideMenuItem.Index = 0;
+      this.userGuideMenuItem.Shortcut = System.Windows.Forms.Shortcut.F1;
+      this.userGuideMenuItem.Text = "使用帮助(&R)";
+      this.userGuideMenuItem.Click += new System.EventHandler(this.userGuideMenuItem_Click);
       // 
-      // menuItem6
+      // whatsNewMenuItem
       // 
-      this.menuItem6.Index = 1;
-      this.menuItem6.Text = "查看升级日志(&W)";
-      this.menuItem6.Click += new System.EventHandler(this.menuItem6_Click);
+      this.whatsNewMenuItem.Index = 1;
+      this.whatsNewMenuItem.Text = "查看升级日志(&W)";
+      this.whatsNewMenuItem.Click += new System.EventHandler(this.whatsNewMenuItem_Click);
       // 
-      // timer1
+      // progressTimer
       // 
-      this.timer1.Tick += new System.EventHandler(this.timer1_Tick);
+      this.progressTimer.Tick += new System.EventHandler(this.progressTimer_Tick);
       // 
       // MainWindow
       // 
@@ -395,8 +395,8 @@ namespace RalveZa
       this.Controls.Add(this.playControlGroupBox);
       this.Controls.Add(this.searchGroupBox);
       this.Controls.Add(this.soundListView);
-      this.Controls.Add(this.treeView1);
-      this.Menu = this.mainMenu1;
+      this.Controls.Add(this.categoryTreeView);
+      this.Menu = this.mainMenu;
       this.Name = "MainWindow";
       this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
       this.Text = "争渡大讲堂";
@@ -413,15 +413,15 @@ namespace RalveZa
       this.ResumeLayout(false);
     }
 
-    private System.Windows.Forms.TreeView treeView1;
+    private System.Windows.Forms.TreeView categoryTreeView;
     private System.Windows.Forms.ListView soundListView;
     private System.Windows.Forms.GroupBox searchGroupBox;
     private System.Windows.Forms.TextBox searchTextBox;
     private System.Windows.Forms.Label searchLabel;
     private System.Windows.Forms.Button searchButton;
-    private System.Windows.Forms.ColumnHeader columnHeader1;
-    private System.Windows.Forms.ColumnHeader columnHeader2;
-    private System.Windows.Forms.ColumnHeader columnHeader3;
+    private System.Windows.Forms.ColumnHeader nameColumnHeader;
+    private System.Windows.Forms.ColumnHeader versionColumnHeader;
+    private System.Windows.Forms.ColumnHeader updateTimeColumnHeader;
     private System.Windows.Forms.ContextMenuStrip listContextMenu;
     private System.Windows.Forms.ToolStripMenuItem playMenu;
     private System.Windows.Forms.ToolStripMenuItem downloadMenu;
@@ -434,22 +434,22 @@ namespace RalveZa
     private System.Windows.Forms.Button nextButton;
     private System.Windows.Forms.Button previousButton;
     public System.Windows.Forms.Button playButton;
-    private System.Windows.Forms.MainMenu mainMenu1;
-    private System.Windows.Forms.MenuItem menuItem9;
-    private System.Windows.Forms.MenuItem menuItem10;
-    private System.Windows.Forms.MenuItem menuItem1;
-    private System.Windows.Forms.MenuItem menuItem2;
-    private System.Windows.Forms.MenuItem menuItem3;
-    private System.Windows.Forms.MenuItem menuItem8;
-    private System.Windows.Forms.MenuItem menuItem4;
-    private System.Windows.Forms.MenuItem menuItem5;
-    private System.Windows.Forms.MenuItem menuItem6;
+    private System.Windows.Forms.MainMenu mainMenu;
+    private System.Windows.Forms.MenuItem fileMenuItem;
+    private System.Windows.Forms.MenuItem openDownloadFolderMenuItem;
+    private System.Windows.Forms.MenuItem optionsMenuItem;
+    private System.Windows.Forms.MenuItem setDownloadFolderMenuItem;
+    private System.Windows.Forms.MenuItem outputDeviceMenuItem;
+    private System.Windows.Forms.MenuItem defaultDeviceMenuItem;
+    private System.Windows.Forms.MenuItem helpMenuItem;
+    private System.Windows.Forms.MenuItem userGuideMenuItem;
+    private System.Windows.Forms.MenuItem whatsNewMenuItem;
     private System.Windows.Forms.Button pauseButton;
     private System.Windows.Forms.Button backwardButton;
     private System.Windows.Forms.Button forwardButton;
-    private System.Windows.Forms.Timer timer1;
+    private System.Windows.Forms.Timer progressTimer;
     private System.Windows.Forms.TrackBar progressTrackBar;
     private System.Windows.Forms.Label progressLabel;
-    private System.Windows.Forms.MenuItem menuItem11;
+    private System.Windows.Forms.MenuItem downloadManagerMenuItem;
   }
 }
